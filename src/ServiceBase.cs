@@ -28,6 +28,16 @@ namespace NORLELIO.Framework.DataService
 		public event ProgressUpdatedEventHandler ProgressUpdated;
 
         /// <summary>
+        /// Raises ProgressUpdated with this service as the sender.
+        /// </summary>
+        /// <param name="e"></param>
+        protected virtual void OnProgressUpdated(ProgressChangedEventArgs e)
+        {
+            ProgressUpdatedEventHandler handler = ProgressUpdated;
+            if (handler != null) handler(this, e);
+        }
+
+        /// <summary>
         /// Constructor
         /// </summary>
         /// <param name="svcProvider"></param>
