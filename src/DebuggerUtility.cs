@@ -11,8 +11,6 @@ namespace NORLELIO.Framework.Utility
         /// <summary>
         /// Writes the message, and the exception where there is one, through System.Diagnostics.Trace.
         /// </summary>
-        /// <param name="message"></param>
-        /// <param name="ex"></param>
         public static void DebugException(string message, Exception ex)
         {
             Trace.WriteLine(ex != null ? message + ": " + ex : message);

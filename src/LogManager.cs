@@ -11,8 +11,6 @@ namespace NORLELIO.Framework.Utility
         /// <summary>
         /// Get a logger that writes through System.Diagnostics.Trace with the name as its category.
         /// </summary>
-        /// <param name="name"></param>
-        /// <returns></returns>
         public static ILogger GetLogger(string name)
         {
             return new TraceLogger(name);

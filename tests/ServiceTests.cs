@@ -9,7 +9,6 @@ using Xunit;
 
 namespace NORLELIO.Framework.Tests
 {
-    // One test a job of the library, each through a ServiceProvider over this assembly's folder.
     public class ServiceTests
     {
         private RecordingDaoProvider m_Daos = new RecordingDaoProvider();
@@ -27,14 +26,8 @@ namespace NORLELIO.Framework.Tests
             StringWriter writer = new StringWriter();
             TextWriterTraceListener listener = new TextWriterTraceListener(writer);
             Trace.Listeners.Add(listener);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Trace.Listeners.Remove(listener);
-            }
+            action();
+            Trace.Listeners.Remove(listener);
             return writer.ToString();
         }
 
