@@ -39,15 +39,6 @@ namespace NORLELIO.Framework.Example
             Console.WriteLine("get: " + Show(orders.ExecuteForObject("orders", "get", Values("Id", 1))));
             Console.WriteLine("delete: " + Show(orders.ExecuteForObject("orders", "delete", Values("Id", 2))));
             Console.WriteLine("count: " + Show(orders.ExecuteForObject("orders", "count", null)));
-            Console.WriteLine("service 'nosuch': " + (provider.GetService("nosuch") == null ? "none" : "found"));
-            try
-            {
-                orders.ExecuteForList("customers", "list", null);
-            }
-            catch (ArgumentException e)
-            {
-                Console.WriteLine("customers: " + e.Message);
-            }
         }
     }
 }

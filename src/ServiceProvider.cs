@@ -29,9 +29,9 @@ namespace NORLELIO.Framework.DataService
             m_DaoProvider = daoProvider;
             m_Path = path;
             m_SiteName = siteName;
-            // A null path becomes the empty string before Initialize passes it to
+            // A null path becomes the current folder before Initialize passes it to
             // Directory.GetFiles.
-            if (m_Path == null) m_Path = "";
+            if (m_Path == null) m_Path = ".";
             m_Services = new Dictionary<string, ServiceEntity>();
         }
 
@@ -73,8 +73,8 @@ namespace NORLELIO.Framework.DataService
         /// </summary>
         public virtual void Initialize()
         {
-            // Only the top level of the folder is searched; every .dll there is loaded, whether or
-            // not it holds services.
+            // Only the top level of the folder is searched; every managed .dll there is loaded,
+            // whether or not it holds services.
             string[] files =  System.IO.Directory.GetFiles(m_Path, "*.dll");
             Initialize(files);
         }
@@ -89,7 +89,16 @@ namespace NORLELIO.Framework.DataService
         {
             foreach (string svcFile in svcFiles)
             {
-                Assembly assemb = Assembly.LoadFrom(svcFile);
+                Assembly assemb = null;
+                try
+                {
+                    assemb = Assembly.LoadFrom(svcFile);
+                }
+                catch (BadImageFormatException)
+                {
+                    // Not a managed assembly, such as a native library.
+                    continue;
+                }
                 IEnumerable<Type> Svcs = null;
                 try
                 {

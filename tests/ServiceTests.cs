@@ -48,6 +48,7 @@ namespace NORLELIO.Framework.Tests
         {
             ServiceProvider provider = new ServiceProvider(m_Daos, AppContext.BaseDirectory, "site");
             Assert.Null(provider.GetService("TestService"));
+            File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "native.dll"), "not managed");
             provider.Initialize();
             Assert.IsType<TestService>(provider.GetService("TestService"));
             Assert.Null(provider.GetService("ServiceBase"));
