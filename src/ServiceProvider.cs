@@ -152,7 +152,6 @@ namespace NORLELIO.Framework.DataService
         public IServiceInfo GetServiceInfo(string name)
         {
             ServiceEntity svcEntity = null;
-            IService service = null;
 
             // The name is upper-cased the same way as the keys; a null name throws here.
             if (m_Services.TryGetValue(name.ToUpper(), out svcEntity))
@@ -165,7 +164,6 @@ namespace NORLELIO.Framework.DataService
                     // calls can create more than one instance.
                     svcEntity.Service = Activator.CreateInstance(svcEntity.Type, new object[] { this, m_DaoProvider }) as IService;
                 }
-                service = svcEntity.Service;
             }
             else
             {
