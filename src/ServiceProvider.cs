@@ -63,8 +63,8 @@ namespace NORLELIO.Framework.DataService
         /// <returns></returns>
         public IService GetService(string name)
         {
-            IServiceInfo sei = GetServiceInfo(name);
-            return (sei != null ? sei.Service : null);
+            IServiceInfo serviceInfo = GetServiceInfo(name);
+            return (serviceInfo != null ? serviceInfo.Service : null);
 
         }
 
@@ -89,35 +89,35 @@ namespace NORLELIO.Framework.DataService
         {
             foreach (string svcFile in svcFiles)
             {
-                Assembly assemb = null;
+                Assembly assembly = null;
                 try
                 {
-                    assemb = Assembly.LoadFrom(svcFile);
+                    assembly = Assembly.LoadFrom(svcFile);
                 }
                 catch (BadImageFormatException)
                 {
                     // Not a managed assembly, such as a native library.
                     continue;
                 }
-                IEnumerable<Type> Svcs = null;
+                IEnumerable<Type> svcTypes = null;
                 try
                 {
-                    Svcs = assemb.GetTypes();
+                    svcTypes = assembly.GetTypes();
                 }
                 catch (ReflectionTypeLoadException e)
                 {
                     // When some types fail to load, the array holds null entries for them, and
                     // IsAssignableFrom returns false for null, so the filter below drops those
                     // entries.
-                    Svcs = e.Types;
+                    svcTypes = e.Types;
                 }
 
-                Svcs =
-                    Svcs.Where(
+                svcTypes =
+                    svcTypes.Where(
                         x => (typeof(IService).IsAssignableFrom(x) && !x.IsAbstract));
-                if (Svcs.Count() > 0)
+                if (svcTypes.Count() > 0)
                 {
-                    foreach (Type t in Svcs)
+                    foreach (Type t in svcTypes)
                     {
                         ServiceEntity svcEntity = new ServiceEntity();
                         svcEntity.Type = t;
